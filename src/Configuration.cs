@@ -30,6 +30,11 @@ public class Configuration : Section
         {
             Debug.LogError("Error while initializating Video Capture");
         }
+        // The webcam settings that Save stored.
+        VideoCapture.Device = PlayerPrefs.GetInt("Device", VideoCapture.Device);
+        VideoCapture.Mode = PlayerPrefs.GetInt("Mode", VideoCapture.Mode);
+        WebcamImage.flipH = PlayerPrefs.GetInt("flipH") == 1;
+        WebcamImage.flipV = PlayerPrefs.GetInt("flipV") == 1;
     }
 
     /// <summary>
