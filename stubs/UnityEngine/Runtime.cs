@@ -206,13 +206,13 @@ namespace UnityEngine
 			for (float t = 0; t < seconds && running; t += FrameTime) Frame();
 		}
 
-		/// <summary>The index of the control whose text, or else whose name, is target: a number is an index.</summary>
+		/// <summary>The index of the control whose text, or else whose name or tooltip, is target: a number is an index.</summary>
 		public static int Find(string target)
 		{
 			int i;
 			if (int.TryParse(target, out i)) return i >= 0 && i < controls.Count ? i : -1;
 			i = controls.FindIndex(c => c.text == target);
-			return i >= 0 ? i : controls.FindIndex(c => c.name == target);
+			return i >= 0 ? i : controls.FindIndex(c => c.name == target || c.tooltip == target);
 		}
 
 		static int Occurrence(int index)
