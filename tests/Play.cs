@@ -23,6 +23,7 @@ static class Play
 	{
 		Data = data ?? Directory.CreateTempSubdirectory().FullName;
 		System.Environment.SetEnvironmentVariable("GAME_DATA_PATH", Data);
+		Static(typeof(PlayerPrefs), "file", null);
 		System.Environment.SetEnvironmentVariable("WEBCAMS", "none:");
 		int reset = VideoCapture.Device;
 		System.Environment.SetEnvironmentVariable("WEBCAMS", cameras);

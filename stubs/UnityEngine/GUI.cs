@@ -39,9 +39,9 @@ namespace UnityEngine
 		public GUIStyle[] customStyles = new GUIStyle[0];
 	}
 
-	public enum EventType { MouseDown, MouseUp, KeyDown, KeyUp, Repaint, Layout }
+	public enum EventType { Repaint, KeyUp }
 
-	public enum KeyCode { None, Space, Escape, Return, Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9 }
+	public enum KeyCode { None, Space, Escape, Alpha1, Alpha2, Alpha3, Alpha4 }
 
 	public class Event
 	{

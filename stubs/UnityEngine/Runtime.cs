@@ -8,12 +8,9 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { WindowsEditor, WindowsPlayer, LinuxPlayer }
+	public enum RuntimePlatform { WindowsEditor, LinuxPlayer }
 
-	public class AsyncOperation
-	{
-		public bool isDone { get; internal set; }
-	}
+	public class AsyncOperation { }
 
 	public static class Application
 	{
@@ -195,10 +192,7 @@ namespace UnityEngine
 			Input.mouseX = Input.mouseY = Input.wheel = 0;
 			Input.down = Input.up = false;
 			if (requested != null && (requestedOp == null || frame > requestFrame + 1))
-			{
-				if (requestedOp != null) requestedOp.isDone = true;
 				Load(requested);
-			}
 		}
 
 		public static void Wait(float seconds)

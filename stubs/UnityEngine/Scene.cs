@@ -74,7 +74,6 @@ namespace UnityEngine
 		public int GetClipCount() { return states.Count; }
 		public IEnumerator GetEnumerator() { return states.GetEnumerator(); }
 		public bool isPlaying { get { return playing != null && Time.time < end; } }
-		public string playingClip { get { return isPlaying ? playing.name : null; } }
 
 		public bool Play() { return clip != null && Play(states.Find(s => s.clip == clip).name); }
 
@@ -114,7 +113,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum CameraClearFlags { Skybox, SolidColor, Depth, Nothing }
+	public enum CameraClearFlags { Skybox, Depth }
 
 	public class Camera : Behaviour
 	{

@@ -5,13 +5,12 @@ namespace UnityEngine
 	public class SplatPrototype { public Texture2D texture; }
 	public class DetailPrototype { }
 	public class TreePrototype { }
-	public struct TreeInstance { public Vector3 position; }
+	public struct TreeInstance { }
 
 	public class Terrain : Behaviour
 	{
 		public TerrainData terrainData;
-		public int flushes;
-		public void Flush() { flushes++; }
+		public void Flush() { }
 	}
 
 	public class TerrainData : Object
