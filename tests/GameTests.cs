@@ -20,11 +20,11 @@ public class GameTests
 	}
 
 	[Theory]
-	[InlineData(0, 6, 6, "Agua 0")]
-	[InlineData(1, 9, 8, "Agua 1")]
-	[InlineData(2, 12, 8, "Agua 2")]
-	[InlineData(3, 12, 8, "Agua 2")]
-	public void EachLevelLoadsItsFactorsAndCharacteristicsUnbalanced(int level, int factors, int characteristics, string areaImage)
+	[InlineData(0, 6, 6, "Agua 0", 1)]
+	[InlineData(1, 9, 8, "Agua 1", 1)]
+	[InlineData(2, 12, 8, "Agua 2", 2)]
+	[InlineData(3, 12, 8, "Agua 2", 2)]
+	public void EachLevelLoadsUnbalancedAndIsWonByShowingCards(int level, int factors, int characteristics, string areaImage, int actions)
 	{
 		Level(level);
 		Environment root = Player.Find<Environment>();
@@ -33,6 +33,13 @@ public class GameTests
 		Assert.True(Shows(areaImage) && Shows("Coste") && Shows("Bienestar") && Shows("Salud Ecologica"));
 		Assert.True(Shows("Button", "Aire " + areaImage[5]));
 		Assert.False(Environment.succeed);
+		for (int a = 0; a < 3; a++)
+		{
+			foreach (Factor factor in Player.Find<Area>(Scenes.Areas[a]).GetComponentsInChildren<Factor>())
+				for (int i = 0; i < actions; i++) Card(factor.name);
+			Key(KeyCode.Space);
+		}
+		Assert.True(Environment.succeed);
 	}
 
 	[Fact]
