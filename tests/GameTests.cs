@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-public class GameTests
+public class GameTests : PlayTest
 {
 	/// <summary>Shows, area by area, one card of each factor of level 1.</summary>
 	static void WinFirstLevel()

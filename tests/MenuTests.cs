@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-public class MenuTests
+public class MenuTests : PlayTest
 {
 	[Fact]
 	public void MainMenuOffersProfilesAndStatisticsOnlyWithAProfileAndExitEnds()
@@ -190,8 +190,8 @@ public class MenuTests
 		Click(L("Play"));
 		Assert.Equal(("Menu", true), (Player.scene, Shows("loading")));
 
-		Player.Frame();
-		Assert.Equal("Game", Player.scene);
+		Frames(2);
+		Assert.Equal(("Game", true), (Player.scene, Shows("Agua 0")));
 	}
 
 	[Fact]

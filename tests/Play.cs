@@ -9,6 +9,13 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+/// <summary>A test fails when a script threw in any frame, as Unity would have logged it.</summary>
+public abstract class PlayTest : System.IDisposable
+{
+	protected PlayTest() { Player.faults.Clear(); }
+	public void Dispose() { Assert.Empty(Player.faults); }
+}
+
 static class Play
 {
 	public const string TwoCameras = "Cam A:640x480,320x240;Cam B:1280x720";

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-public class RulesTests
+public class RulesTests : PlayTest
 {
 	[Fact]
 	public void EachSceneryScriptRunsInTheGameScene()

@@ -36,11 +36,13 @@ namespace UnityEngine
 		public GameObject(string name)
 		{
 			this.name = name;
-			transform = AddComponent<Transform>();
+			transform = new Transform { gameObject = this };
+			components.Add(transform);
 			Player.AddRoot(this);
 		}
 
-		GameObject(string name, bool root)
+		/// <summary>For Copy, which brings its own components.</summary>
+		GameObject(string name, bool copy)
 		{
 			this.name = name;
 		}
