@@ -76,8 +76,9 @@ public class GameTests : PlayTest
 		Card("Vertidos");
 		Assert.Equal((3, 4), (Factor("Vertidos").NumActions, user.currentScore.actions));
 		Assert.True(Shows("Label", L("No Actions Left")));
-		Assert.Equal(Color.red, Player.Find<MessagePanel>().GetType().GetField("messageStyle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-			.GetValue(Player.Find<MessagePanel>()) is GUIStyle s ? s.normal.textColor : Color.white);
+		GUIStyle message = (GUIStyle)typeof(MessagePanel).GetField("messageStyle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.GetValue(Player.Find<MessagePanel>());
+		Assert.Equal(Color.red, message.normal.textColor);
 	}
 
 	[Fact]

@@ -8,8 +8,8 @@ namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		public virtual int width { get; protected set; }
-		public virtual int height { get; protected set; }
+		public int width { get; protected set; }
+		public int height { get; protected set; }
 	}
 
 	public class Texture2D : Texture
@@ -26,13 +26,12 @@ namespace UnityEngine
 		public bool loop;
 		public AudioClip audioClip { get; private set; }
 
-		public MovieTexture(string name, float length)
+		public MovieTexture(float length)
 		{
-			this.name = name;
 			this.length = length;
 			width = 640;
 			height = 480;
-			audioClip = new AudioClip(name, length);
+			audioClip = new AudioClip("soundtrack", length);
 		}
 
 		public bool isPlaying
@@ -132,7 +131,7 @@ namespace UnityEngine
 				asset = new Texture2D(BigEndian(head, 16), BigEndian(head, 20));
 			}
 			else if (File.Exists(file + ".movie"))
-				asset = new MovieTexture(null, float.Parse(File.ReadAllText(file + ".movie"), System.Globalization.CultureInfo.InvariantCulture));
+				asset = new MovieTexture(float.Parse(File.ReadAllText(file + ".movie"), System.Globalization.CultureInfo.InvariantCulture));
 			else return null;
 			asset.name = Path.GetFileName(path);
 			loaded[path] = asset;

@@ -87,7 +87,7 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style) { return Record("Button", text, text == "" ? Background(style) : null, null); }
 		public static bool Button(Rect position, GUIContent content, GUIStyle style) { return Record("Button", content.text, null, content.tooltip); }
 		public static bool Button(Rect position, Texture image) { return Record("Button", null, Name(image), null); }
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return Record("Button", null, Name(image), null); }
+		public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, image); }
 		internal static string TextField(string text) { return Player.Typed(Record("TextField", text, null, null), text); }
 
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }

@@ -29,8 +29,8 @@ namespace UnityEngine
 			}
 		}
 
-		public static void LoadLevel(string name) { Player.Request(name, null); }
-		public static AsyncOperation LoadLevelAsync(string name) { AsyncOperation op = new AsyncOperation(); Player.Request(name, op); return op; }
+		public static void LoadLevel(string name) { Player.Request(name, false); }
+		public static AsyncOperation LoadLevelAsync(string name) { Player.Request(name, true); return new AsyncOperation(); }
 		public static void Quit() { Player.running = false; }
 	}
 
@@ -132,7 +132,7 @@ namespace UnityEngine
 		static List<GameObject> roots = new List<GameObject>();
 		static bool building;
 		static string requested;
-		static AsyncOperation requestedOp;
+		static bool requestedAsync;
 		static int requestFrame, frame;
 		static List<Control> recording = new List<Control>();
 		static readonly Dictionary<string, int> seen = new Dictionary<string, int>();
@@ -191,7 +191,7 @@ namespace UnityEngine
 			pressed = typed = null;
 			Input.mouseX = Input.mouseY = Input.wheel = 0;
 			Input.down = Input.up = false;
-			if (requested != null && (requestedOp == null || frame > requestFrame + 1))
+			if (requested != null && (!requestedAsync || frame > requestFrame + 1))
 				Load(requested);
 		}
 
@@ -270,10 +270,10 @@ namespace UnityEngine
 
 		internal static string Typed(bool hit, string text) { return hit && typed != null ? typed : text; }
 
-		internal static void Request(string name, AsyncOperation op)
+		internal static void Request(string name, bool async)
 		{
 			requested = name;
-			requestedOp = op;
+			requestedAsync = async;
 			requestFrame = frame;
 		}
 
