@@ -72,9 +72,6 @@ public class Characteristic : MonoBehaviour {
 		for (int i = 0; i < characteristics.Count; i++){
 			if (characteristics[i].gameObject.active) total += characteristicWeights[i];
 		}
-		if (total <= 0){
-			return;
-		}
 		for (int i = 0; i < factorWeights.Count; i++){
 			factorWeights[i] /= total;
 		}

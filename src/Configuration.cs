@@ -41,8 +41,9 @@ public class Configuration : Section
     /// Snapshots the current values each time the screen opens, so going back can undo any changes
     /// made on it.
     /// </summary>
-    private void OnEnable()
+    protected override void OnEnable()
     {
+        base.OnEnable();
         deviceTemp = VideoCapture.Device;
         modeTemp = VideoCapture.Mode;
         flipHTemp = WebcamImage.flipH;

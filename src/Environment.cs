@@ -10,6 +10,7 @@ public class Environment : MonoBehaviour {
 	
 	void Start (){
 		succeed = false;
+		ChangeAreaGUI.warning = false;
 		Game.User.currentScore = new Score(Game.levelSelected);
 	}
 	

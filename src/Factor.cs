@@ -37,8 +37,8 @@ public class Factor : MonoBehaviour {
 	}
 	
 	void Update (){
-		bool seen = marker != null && marker.isVisible;
-		if (seen && !markerSeen){
+		bool seen = marker.isVisible;
+		if (seen && !markerSeen && !Environment.succeed){
 			TakeAction();
 		}
 		markerSeen = seen;

@@ -25,8 +25,9 @@ public class NewUser : Section
 	string infoText;
 	string saveText;
 
-	private void OnEnable()
+	protected override void OnEnable()
 	{
+		base.OnEnable();
 		userData = new string[]{"","",""};
 		firstFocus = true;
 	}

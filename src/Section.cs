@@ -32,7 +32,7 @@ public abstract class Section : MonoBehaviour
 	/// <summary>
 	/// Rebuilds text and rectangles on enable so a language change is picked up.
 	/// </summary>
-	void OnEnable()
+	protected virtual void OnEnable()
 	{
 		DefineContent();
 		DefineContainers();

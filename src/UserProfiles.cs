@@ -25,8 +25,9 @@ public class UserProfiles : Section {
 	
 	int delete = -1;
 
-	void OnEnable()
+	protected override void OnEnable()
 	{
+		base.OnEnable();
 		// Rebuilds rows only when the profile count changed since they were built; the arrays are
 		// null before the first build.
 		if (userButtons != null && Game.Users.Count != userButtons.Length)
@@ -127,12 +128,16 @@ public class UserProfiles : Section {
 			if (GUILayout.Button(MultiLangManager.get("Yes"),popupSkin.button))
 			{
 				// Removes and saves, then clears the selection if the removed profile was the
-				// selected one.
+				// selected one, or moves it up with its profile if that stood below.
 				Game.Users.Remove(Game.Users[delete]);
 				UserCollection.Save(Game.Users);
 				if (Game.selectedUser == delete)
 				{
 					Game.selectedUser = -1;
+				}
+				else if (Game.selectedUser > delete)
+				{
+					Game.selectedUser--;
 				}
 				delete = -1;
 			}

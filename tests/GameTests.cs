@@ -79,6 +79,10 @@ public class GameTests : PlayTest
 		GUIStyle message = (GUIStyle)typeof(MessagePanel).GetField("messageStyle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
 			.GetValue(Player.Find<MessagePanel>());
 		Assert.Equal(Color.red, message.normal.textColor);
+		Card("Industria");
+		Player.Load("Game");
+		Player.Frame();
+		Assert.False(Shows("arrow"));
 	}
 
 	[Fact]
@@ -129,6 +133,8 @@ public class GameTests : PlayTest
 		Assert.True(Environment.succeed && Shows("Window", L("GameSucceded")));
 		User saved = UserCollection.Load()[0];
 		Assert.Equal((1, 1, 6), (saved.maxLevel, saved.highScores.Count, saved.highScores[0].actions));
+		Card("Agricultura");
+		Assert.Equal(6, user.currentScore.actions);
 		Click(L("Continue"));
 		Assert.Equal("Quiz", Player.scene);
 		Assert.True(Shows("Window", L("Current Score")) && Shows(L("Next Level")));
@@ -182,6 +188,20 @@ public class GameTests : PlayTest
 		Click(L("Exit"));
 		Assert.True(Shows("24"));
 		Assert.DoesNotContain(L("Next Level"), Buttons());
+	}
+
+	[Fact]
+	public void IntroPictureComesFirstAndOnLevelOneTheHelpBoxesFollowUntilClicked()
+	{
+		string[] boxes = { "box text upper left", "box text down left", "box text upper right", "box text down right" };
+		Level(0);
+		Click("Pantalla_00");
+		Assert.True(boxes.All(b => Shows(b)) && !Shows("Pantalla_00"));
+		Click(boxes[3]);
+		Assert.DoesNotContain(boxes, b => Shows(b));
+		Level(1);
+		Click("Pantalla_01");
+		Assert.False(boxes.Any(b => Shows(b)) || Shows("Pantalla_01"));
 	}
 
 	[Fact]

@@ -26,9 +26,24 @@ public class MenuTests : PlayTest
 	public void FlagsSwitchEveryLabel()
 	{
 		Start();
+		Click(L("Configuration"));
+		Click(L("Back"));
+		Click(L("Play"));
+		Click(L("New User"));
+		Click(L("Back"));
+		Click(L("Back"));
 		Click("flag en");
 		Assert.Equal(1, Game.Lang);
 		Assert.Contains("Play", Buttons());
+		Click(L("Configuration"));
+		Assert.True(Shows("Label", L("Configuration")));
+		Click(L("Back"));
+		Click(L("Play"));
+		Assert.True(Shows("Label", L("UserProfiles")));
+		Click(L("New User"));
+		Assert.True(Shows("Label", L("NewUser")));
+		Click(L("Back"));
+		Click(L("Back"));
 		Click("flag es");
 		Assert.Equal(new[] { "Jugar", "Configuración" }, Buttons().Take(2));
 	}
@@ -70,6 +85,8 @@ public class MenuTests : PlayTest
 		Assert.Equal(10, Game.Volume);
 		Assert.Equal(3, Game.Quality);
 		Assert.Equal(QualityLevel.Good, QualitySettings.currentLevel);
+		Click(L("Configuration"));
+		Assert.False(Shows("9") || Shows(L("Simple")));
 	}
 
 	[Fact]
@@ -78,16 +95,21 @@ public class MenuTests : PlayTest
 		Start();
 		new User("ana", 12, "Soria");
 		new User("luis", 13, "Lugo");
+		new User("marta", 11, "Vigo");
 		Click(L("Play"));
+		Click("luis");
+		Click(L("Back"));
+		Click(L("UserProfiles"));
 		Click("delete", 0);
 		Assert.True(Shows("Window", L("DeleteQuestion")));
 		Click(L("No"));
 		Assert.False(Shows("Window", L("DeleteQuestion")));
 		Click("delete", 0);
 		Click(L("Yes"));
-		Assert.Equal("luis", Assert.Single(UserCollection.Load()).nickname);
-		Click("luis");
-		Assert.Equal(0, Game.selectedUser);
+		Assert.Equal(new[] { "luis", "marta" }, UserCollection.Load().Select(u => u.nickname));
+		Assert.Equal("luis", Game.User.nickname);
+		Click("marta");
+		Assert.Equal(1, Game.selectedUser);
 		Assert.True(Shows(L("LevelSelection")));
 	}
 

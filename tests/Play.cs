@@ -40,7 +40,6 @@ static class Play
 		Static(typeof(Game), "_volume", PlayerPrefs.GetInt("Volume", 10));
 		Static(typeof(Game), "_resolution", PlayerPrefs.GetInt("Resolution"));
 		Game.windowed = PlayerPrefs.GetInt("windowed") == 1;
-		ChangeAreaGUI.warning = false;
 		Game.selectedUser = -1;
 		Game.levelSelected = 3;
 		Scenes.AR = true;
