@@ -32,7 +32,7 @@ public class CameraOrbit : MonoBehaviour {
 			distance += zoomSpeed;
 				aux = true;
 				}
-		if (Input.GetAxis("Mouse ScrollWheel") > 0)
+		if (Input.GetAxis("Mouse ScrollWheel") > 0 && distance > zoomSpeed)
 				{
 			distance -= zoomSpeed;
 				aux = true;

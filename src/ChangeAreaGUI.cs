@@ -32,7 +32,7 @@ public class ChangeAreaGUI: MonoBehaviour{
 		// The arrow starts 30 px above its path and moves down 30 px per second. It restarts on
 		// reaching the button, which takes about one second.
 		initialArrowYpos = spaceRect.y - arrowTexture.height - displacementSpeed;
-		arrowRect = new Rect(Screen.width - 140 + (140 - arrowTexture.width)/2 , initialArrowYpos, arrowTexture.width, arrowTexture.height);
+		arrowRect = new Rect((GUIManager.Inverse ? Screen.width - 140 : 0) + (140 - arrowTexture.width)/2 , initialArrowYpos, arrowTexture.width, arrowTexture.height);
 	}
 	
 	void Update (){

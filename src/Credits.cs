@@ -54,7 +54,7 @@ public class Credits : MonoBehaviour
 		for (int i = 0; i < nCredtis; ++i) {
 			// Files are named CreditsText_01, CreditsText_02 and so on. If a file is missing, the
 			// entry is null and DefineContainers throws when it reads its width.
-			creditsText [i] = Resources.Load ("GUI/Menu/" + MultiLangManager.Lang + "/CreditsText_0" + (i + 1)) as Texture2D;
+			creditsText [i] = Resources.Load ("GUI/Menu/" + MultiLangManager.Lang + "/CreditsText_" + (i + 1).ToString ("00")) as Texture2D;
 		}
 	}
 	

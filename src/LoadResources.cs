@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 
 
 /// <summary>
@@ -100,6 +101,8 @@ public class LoadResources : MonoBehaviour {
 		
 		// The root element is expected as the second document node, after the XML declaration.
 		XmlNodeList factors = doc.ChildNodes[1].SelectNodes(FACTOR);
+		// The factors that stay active: those at or below the selected level.
+		int activeFactors = doc.ChildNodes[1].SelectNodes(FACTOR + "[@level <= " + Game.levelSelected + "]").Count;
 		foreach(XmlNode factorNode in factors){
 			string factorName = factorNode.Attributes["name"].Value;
 			int levelFact = int.Parse(factorNode.Attributes["level"].Value);
@@ -118,18 +121,18 @@ public class LoadResources : MonoBehaviour {
 				lFactor.createActions(factorNode.SelectNodes(ACTION).Count);
 				foreach(XmlNode actionNode in factorNode.SelectNodes(ACTION)){
 					int n = int.Parse(actionNode.Attributes["n"].Value);
-					float val = float.Parse(actionNode.Attributes["val"].Value);
+					float val = float.Parse(actionNode.Attributes["val"].Value, CultureInfo.InvariantCulture);
 					lFactor.addAction(n,val,actionNode.Attributes["title"].Value,actionNode.Attributes["description"].Value);
 				}
 				foreach(XmlNode charNode in factorNode.SelectNodes(CHARACTERISTIC)){
 					string charName = charNode.Attributes["name"].Value;
 					string aName = charNode.Attributes["area"].Value;
-					float percentage = float.Parse(charNode.Attributes["percentage"].Value);
+					float percentage = float.Parse(charNode.Attributes["percentage"].Value, CultureInfo.InvariantCulture);
 					Characteristic lChar = getCharacteristic(aName,charName);
 					lChar.AddFactor(lFactor,percentage);
 					foreach(XmlNode actionNode in charNode.SelectNodes(ACTION)){
 						int n = int.Parse(actionNode.Attributes["n"].Value);
-						float val = float.Parse(actionNode.Attributes["val"].Value);
+						float val = float.Parse(actionNode.Attributes["val"].Value, CultureInfo.InvariantCulture);
 						lChar.updateAction(lFactor.name,n,val);
 					}
 				}
@@ -137,14 +140,13 @@ public class LoadResources : MonoBehaviour {
 				XmlNode xmlCoste = factorNode.SelectSingleNode("Coste");
 				Coste coste = GetComponentInChildren<Coste>();
 				
-				// Each factor's cost share is 1 / active Factor count at this point, e.g. 4 active
-				// factors give 0.25. Factors further down the file that are not yet deactivated
-				// still count.
-				coste.AddFactor(lFactor, (float)(1.0f/GetComponentsInChildren<Factor>().Length));
+				// Each factor's cost share is 1 / the count of factors that stay active, e.g. 4
+				// active factors give 0.25.
+				coste.AddFactor(lFactor, (float)(1.0f/activeFactors));
 				
 				foreach(XmlNode actionNode in xmlCoste.SelectNodes(ACTION)){
 					int n = int.Parse(actionNode.Attributes["n"].Value);
-					float val = float.Parse(actionNode.Attributes["val"].Value);
+					float val = float.Parse(actionNode.Attributes["val"].Value, CultureInfo.InvariantCulture);
 					coste.updateAction(lFactor.name,n,val);
 				}
 
@@ -152,10 +154,10 @@ public class LoadResources : MonoBehaviour {
 
 				XmlNode xmlWelfare = factorNode.SelectSingleNode("Bienestar");
 				Bienestar welfare = GetComponentInChildren<Bienestar>();
-				welfare.AddFactor(lFactor,(float)(1.0f/GetComponentsInChildren<Factor>().Length));
+				welfare.AddFactor(lFactor,(float)(1.0f/activeFactors));
 				foreach(XmlNode actionNode in xmlWelfare.SelectNodes(ACTION)){
 					int n = int.Parse(actionNode.Attributes["n"].Value);
-					float val = float.Parse(actionNode.Attributes["val"].Value);
+					float val = float.Parse(actionNode.Attributes["val"].Value, CultureInfo.InvariantCulture);
 					welfare.updateAction(lFactor.name,n,val);
 				}
 			}
@@ -179,16 +181,16 @@ public class LoadResources : MonoBehaviour {
 				// Levels in the file are 1-based and the arrays are 0-based, so level 1 is stored
 				// at index 0.
 				int nLevel = int.Parse(balanceN.Attributes["level"].Value)-1;
-				curChar._balance[nLevel] = float.Parse(balanceN.Attributes["balance"].Value);
-				curChar._min[nLevel] = float.Parse(balanceN.Attributes["min"].Value);
-				curChar._max[nLevel] = float.Parse(balanceN.Attributes["max"].Value);
+				curChar._balance[nLevel] = float.Parse(balanceN.Attributes["balance"].Value, CultureInfo.InvariantCulture);
+				curChar._min[nLevel] = float.Parse(balanceN.Attributes["min"].Value, CultureInfo.InvariantCulture);
+				curChar._max[nLevel] = float.Parse(balanceN.Attributes["max"].Value, CultureInfo.InvariantCulture);
 			}
 
 
 			foreach(XmlNode cNode in charNode.SelectNodes(CHARACTERISTIC)){
 				string charName2 = cNode.Attributes["name"].Value;
 				string areaName2 = cNode.Attributes["area"].Value;
-				float perc = float.Parse(cNode.Attributes["percentage"].Value);
+				float perc = float.Parse(cNode.Attributes["percentage"].Value, CultureInfo.InvariantCulture);
 
 				Characteristic auxChar = getCharacteristic(areaName2,charName2);
 				
@@ -207,10 +209,10 @@ public class LoadResources : MonoBehaviour {
 		
 		foreach(XmlNode  balanceN in xmlCoste2.SelectNodes (BALANCE)){
 			int nLevel = int.Parse(balanceN.Attributes["level"].Value)-1;
-			float balance = float.Parse(balanceN.Attributes["balance"].Value);
+			float balance = float.Parse(balanceN.Attributes["balance"].Value, CultureInfo.InvariantCulture);
 			coste2._balance[nLevel] = balance;
-			coste2._min[nLevel] = float.Parse(balanceN.Attributes["min"].Value);
-			coste2._max[nLevel] = float.Parse(balanceN.Attributes["max"].Value);
+			coste2._min[nLevel] = float.Parse(balanceN.Attributes["min"].Value, CultureInfo.InvariantCulture);
+			coste2._max[nLevel] = float.Parse(balanceN.Attributes["max"].Value, CultureInfo.InvariantCulture);
 			
 		}
 
@@ -220,10 +222,10 @@ public class LoadResources : MonoBehaviour {
 		
 		foreach(XmlNode  balanceN in xmlWelfare2.SelectNodes (BALANCE)){
 			int nLevel = int.Parse(balanceN.Attributes["level"].Value)-1;
-			float balance = float.Parse(balanceN.Attributes["balance"].Value);
+			float balance = float.Parse(balanceN.Attributes["balance"].Value, CultureInfo.InvariantCulture);
 			welfare2._balance[nLevel] = balance;
-			welfare2._min[nLevel] = float.Parse(balanceN.Attributes["min"].Value);
-			welfare2._max[nLevel] = float.Parse(balanceN.Attributes["max"].Value);
+			welfare2._min[nLevel] = float.Parse(balanceN.Attributes["min"].Value, CultureInfo.InvariantCulture);
+			welfare2._max[nLevel] = float.Parse(balanceN.Attributes["max"].Value, CultureInfo.InvariantCulture);
 		}
 
 

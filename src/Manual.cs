@@ -38,13 +38,26 @@ public class Manual : MonoBehaviour
 		DefineContainers ();
 		// Hides the menu title while the manual is open. OnDisable shows it again.
 		GetComponent<MenuGUI> ().enabled = false;
-		// Each opening starts at the first page, after the page array has been reloaded.
+		// Each opening starts at the first page, after the page array has been reloaded. A first
+		// page that is a movie starts from the beginning with its soundtrack, as a page change does.
 		page = 0;
+		if (image [page].GetType () == typeof(MovieTexture)) {
+			MovieTexture tempMovieTexture = image [page] as MovieTexture;
+			audio.clip = tempMovieTexture.audioClip;
+			tempMovieTexture.Stop ();
+			tempMovieTexture.Play ();
+			audio.Play ();
+		}
 	}
 	
 	void OnDisable ()
 	{
 		GetComponent<MenuGUI> ().enabled = true;
+		// Closing the manual on a playing movie stops the movie and its soundtrack.
+		if (image [page].GetType () == typeof(MovieTexture) && (image [page] as MovieTexture).isPlaying) {
+			(image [page] as MovieTexture).Stop ();
+			audio.Stop ();
+		}
 	}
 	
 	protected virtual void DefineContent ()

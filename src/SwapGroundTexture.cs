@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Works on a clone of the TerrainData so runtime painting does not write into the shared asset.
-/// Restores a copy of the original when destroyed.
+/// Puts the original back when destroyed.
 /// </summary>
 public class SwapGroundTexture : MonoBehaviour
 {
@@ -133,7 +133,7 @@ public class SwapGroundTexture : MonoBehaviour
 		Debug.Log("Recuperando el esto original");
 		// we're done with the terrain reset it back to how it was before
 		// so we don't alter anything in the scene when we're done.
-		terrain.terrainData = SwapGroundTexture.cloneTerrainData(inititalTerrainData);
+		terrain.terrainData = inititalTerrainData;
 		terrain.Flush();
 	}
 	
@@ -141,7 +141,7 @@ public class SwapGroundTexture : MonoBehaviour
 		
 		// Texture painting
 		
-		float[,,] mapTex = new float[batchTextureWidth, batchTextureHeight, terrain.terrainData.splatPrototypes.Length];
+		float[,,] mapTex = new float[batchTextureHeight, batchTextureWidth, terrain.terrainData.splatPrototypes.Length];
 		// Every frame overwrites a patch at (initX, initY). Layer textureId gets textureAlpha and
 		// every other layer 0.
 		for (int i = 0; i < mapTex.GetLength(0); i++) {
@@ -155,7 +155,7 @@ public class SwapGroundTexture : MonoBehaviour
 		
 		// Moving terrain up and down
 		
-		float[,] mapInc = new float[batchHeightWidth, batchHeightHeight];
+		float[,] mapInc = new float[batchHeightHeight, batchHeightWidth];
 		// Heights are fractions of terrainData.size.y, e.g. 0.5 on a 600-unit terrain is 300
 		// units. The patch uses the same initX/initY, read as heightmap coordinates.
 		for (int i = 0; i < mapInc.GetLength(0); i++) {

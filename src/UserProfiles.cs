@@ -64,7 +64,7 @@ public class UserProfiles : Section {
 			userButtons[i] = new Rect(horizontalMargin,buttonTop,MenuGUI.buttonWidth,MenuGUI.buttonHeight);
 			// Centres the delete button vertically on its user button.
 			deleteButtons[i] = new Rect(userButtons[i].xMax+horizontalMargin,
-			                            buttonTop+(MenuGUI.buttonHeight-deleteStyle.fixedWidth)/2,deleteStyle.fixedWidth,deleteStyle.fixedHeight);
+			                            buttonTop+(MenuGUI.buttonHeight-deleteStyle.fixedHeight)/2,deleteStyle.fixedWidth,deleteStyle.fixedHeight);
 			buttonTop += MenuGUI.buttonHeight+10;
 		}
 

@@ -93,6 +93,8 @@ public class GameTests : PlayTest
 		Assert.Equal(4, Player.controls.Count(c => c.name == "cross"));
 		Card("Vertidos");
 		Assert.Equal(0.6f * 0.45f + 0.4f * 0.2f, Characteristic("CalidadAgua").Val, 4);
+		// The six factors of level 1 have equal cost shares.
+		Assert.Equal((5 * 0.1f + 0.25f) / 6, Player.Find<Coste>().Val, 4);
 		Assert.Equal(Characteristic("CalidadAgua").Val, Characteristic("Biodiversidad").Val, 4);
 		Card("Depuracion");
 		Assert.True(Characteristic("CalidadAgua").Balanced);

@@ -194,6 +194,15 @@ public class MenuTests : PlayTest
 		Assert.Equal(new[] { L("Previous"), L("Back") }, Buttons());
 		Click(L("Back"));
 		Assert.True(Shows("Game Title"));
+
+		// Back while the movie plays stops it, and the background music takes the source again.
+		Click(L("Manual"));
+		Click(L("Next"));
+		MovieTexture movie = (MovieTexture)Resources.Load("GUI/Menu/" + MultiLangManager.Lang + "/Manual1");
+		Click(L("Back"));
+		Frames(1);
+		Assert.False(movie.isPlaying);
+		Assert.NotEqual(movie.audioClip, Player.Find<AudioSource>().clip);
 	}
 
 	[Fact]

@@ -44,6 +44,8 @@ public class RulesTests : PlayTest
 	[Fact]
 	public void BalanceIsReadAtTheSelectedLevel()
 	{
+		// The data's decimal points are read as such where the system writes a decimal comma.
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("es-ES");
 		Level(0);
 		Characteristic water = Characteristic("CalidadAgua");
 		Card("Vertidos");

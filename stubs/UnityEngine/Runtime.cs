@@ -3,7 +3,6 @@
 // runs frames as Unity does and feeds them the player's input.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 
 namespace UnityEngine
@@ -150,7 +149,6 @@ namespace UnityEngine
 
 		public static void Load(string name)
 		{
-			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 			foreach (Behaviour b in Behaviours()) if (b.awake) b.Send("OnDestroy");
 			roots = new List<GameObject>();
 			Resources.UnloadUnused();
