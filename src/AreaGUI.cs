@@ -7,7 +7,7 @@ public class AreaGUI: MonoBehaviour{
 	private const int actionsYpos = 42;
 	private const int actionsWidth = 97;
 	private const int actionsHeight = 5;
-	private const int actionVeticalSeparation = 19;
+	private const int actionVerticalSeparation = 19;
 	private static Texture2D blackBackgroundTexture = null, disableTexture;
 	
 	//si no lo pongo static no carga de la carpeta resources
@@ -76,12 +76,12 @@ public class AreaGUI: MonoBehaviour{
 				
 				
 		// The background covers every factor bar plus the gaps between them.
-		blackBackgroundRect = new Rect(areaRect.x +actionsXpos, areaRect.y + actionsYpos, actionsWidth, factorActionTexture.height * factors.Length + actionVeticalSeparation * (factors.Length - 1));		
+		blackBackgroundRect = new Rect(areaRect.x +actionsXpos, areaRect.y + actionsYpos, actionsWidth, factorActionTexture.height * factors.Length + actionVerticalSeparation * (factors.Length - 1));		
 	
 		factorsRect = new Rect[factors.Length];	
 		actionWidth = new int[factors.Length];
 		for (int i = 0; i < factors.Length; i++){
-			factorsRect[i] = new Rect(areaRect.x +actionsXpos, areaRect.y + actionsYpos + i*(actionVeticalSeparation +  factorActionTexture.height), 0, actionsHeight);	
+			factorsRect[i] = new Rect(areaRect.x +actionsXpos, areaRect.y + actionsYpos + i*(actionVerticalSeparation +  factorActionTexture.height), 0, actionsHeight);	
 			// One action step is the area width divided by MaxActions, minus 1. For example, 200
 			// px and 4 gives 49. MaxActions must not be zero.
 			actionWidth[i] = Mathf.FloorToInt(areaRect.width / factors[i].MaxActions - 1);

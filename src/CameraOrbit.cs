@@ -26,16 +26,16 @@ public class CameraOrbit : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		bool aux = false;
+		bool moved = false;
 		if (Input.GetAxis("Mouse ScrollWheel") < 0)
 				{
 			distance += zoomSpeed;
-				aux = true;
+				moved = true;
 				}
 		if (Input.GetAxis("Mouse ScrollWheel") > 0 && distance > zoomSpeed)
 				{
 			distance -= zoomSpeed;
-				aux = true;
+				moved = true;
 				}
 		
 		
@@ -46,12 +46,12 @@ public class CameraOrbit : MonoBehaviour {
 			// 0.02 scales the mouse delta. With xSpeed 250, one unit of Mouse X turns 5 degrees.
 			x += Input.GetAxis("Mouse X") * xSpeed * 0.02f;
 			y -= Input.GetAxis("Mouse Y") * ySpeed * 0.02f;
-			aux = true;
+			moved = true;
 		}
 		
 		// The transform is only rewritten after input, so the start pose holds until the user
 		// interacts.
-		if (aux) {
+		if (moved) {
 			Quaternion rotation = Quaternion.Euler(y, x, 0);
 			Vector3 position = rotation * new Vector3(0.0f, 0.0f, -distance) + target.position;
 			transform.rotation = rotation;

@@ -21,10 +21,10 @@ public class ChangeAreaGUI: MonoBehaviour{
 	
 	void Start (){
 		spaceStyle = new GUIStyle();
-		string auxiliar = "GUI/Game/" +  MultiLangManager.Lang + "/Space Bar ";
-		spaceStyle.normal.background = Resources.Load(auxiliar + "Normal") as Texture2D;
-		spaceStyle.hover.background = Resources.Load(auxiliar +  "Hover") as Texture2D;
-		spaceStyle.active.background = Resources.Load(auxiliar +  "Active") as Texture2D;
+		string spaceBarPath = "GUI/Game/" +  MultiLangManager.Lang + "/Space Bar ";
+		spaceStyle.normal.background = Resources.Load(spaceBarPath + "Normal") as Texture2D;
+		spaceStyle.hover.background = Resources.Load(spaceBarPath +  "Hover") as Texture2D;
+		spaceStyle.active.background = Resources.Load(spaceBarPath +  "Active") as Texture2D;
 		
 		
 		spaceRect = new Rect(GUIManager.Inverse ? Screen.width - 2 - spaceStyle.normal.background.width : 2,Screen.height - 60 - yPos, spaceStyle.active.background.width, spaceStyle.active.background.height);
@@ -50,15 +50,15 @@ public class ChangeAreaGUI: MonoBehaviour{
 		// A click or a released space key moves the selection to the next area, wrapping from the
 		// last back to the first.
 		if (GUI.Button(spaceRect, string.Empty, spaceStyle) || (Event.current.type == EventType.KeyUp && Event.current.keyCode == KeyCode.Space)){
-			bool itDidnt = false;
+			bool moved = false;
 			int i = 0;
 			// Expects exactly one area to be selected when this starts.
-			while (!itDidnt){
+			while (!moved){
 				if (area[i].Selected){
 					area[i].Selected = false;	
 					i = (i+1)%area.Length;
 					area[i].Selected = true;
-					itDidnt = true;
+					moved = true;
 				}
 				// 1%area.Length is 1 whenever there are two or more areas.
 				i+= 1%area.Length;

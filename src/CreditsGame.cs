@@ -8,7 +8,7 @@ public class CreditsGame : Credits
 {	
 	[SerializeField] AudioClip applause;
 	
-	const int congratulationWindowWidht = 475;
+	const int congratulationWindowWidth = 475;
 	const int congratulationWindowHeight = 245;
 	
 	bool congratulations;
@@ -37,12 +37,12 @@ public class CreditsGame : Credits
 	{
 		base.DefineContainers();
 
-		congratulationsRect = new Rect ((Screen.width - congratulationWindowWidht) / 2, (Screen.height - congratulationWindowHeight) / 2, congratulationWindowWidht, congratulationWindowHeight);
+		congratulationsRect = new Rect ((Screen.width - congratulationWindowWidth) / 2, (Screen.height - congratulationWindowHeight) / 2, congratulationWindowWidth, congratulationWindowHeight);
 	}
 	
 	protected override void UpdateContainers ()
 	{
-		congratulationsRect.x = (Screen.width - congratulationWindowWidht) / 2;
+		congratulationsRect.x = (Screen.width - congratulationWindowWidth) / 2;
 		congratulationsRect.y = (Screen.height - congratulationWindowHeight) / 2;
 		
 		// This calls base.DefineContainers, so every GUI pass rebuilds all the credit rects, sizes

@@ -4,7 +4,7 @@ using System.Collections;
 [RequireComponent(typeof(Animation))]
 
 public class DelayAnimation : MonoBehaviour {
-	private bool intializating = false;
+	private bool initializing = false;
 
 	void Start (){
 		foreach (AnimationState myState in animation){
@@ -19,8 +19,8 @@ public class DelayAnimation : MonoBehaviour {
 			animation.Play();
 		}
 		
-		if (!animation.isPlaying && !intializating){
-			intializating = true;
+		if (!animation.isPlaying && !initializing){
+			initializing = true;
 		}
 	}
 	
@@ -41,7 +41,7 @@ public class DelayAnimation : MonoBehaviour {
 	/// Resets the flag and stops playback, so a re-enabled object starts over.
 	/// </summary>
 	void OnDisable (){
-		intializating = false;	
+		initializing = false;	
 		animation.Stop();
 	}
 }

@@ -6,13 +6,13 @@ public class ElectricWires : MonoBehaviour {
 	private float offset;
 	private float scrollSpeed=0.2f;
 	private float rangoMov;
-	private bool boolScale;
+	private bool growing;
 
 	// Use this for initialization
 	void Start () {
 
 		auxColor = this.transform.renderer.material.color;
-		boolScale=false;
+		growing=false;
 		rangoMov=0.005f;
 	}
 	
@@ -23,13 +23,13 @@ public class ElectricWires : MonoBehaviour {
 		renderer.material.SetTextureOffset ("_MainTex", new Vector2(offset,0));
 		// Z scale ping-pongs between about 0.75 and 1 in 0.005 steps per frame: about 50 frames
 		// each way, so the pulse rate follows the frame rate. X and Y are forced to 1.
-		if(boolScale){
+		if(growing){
 		    if(this.transform.localScale.z>1)
-			   boolScale=false;
+			   growing=false;
 		    this.transform.localScale = new Vector3(1,1,this.transform.localScale.z+rangoMov);
 		}else{
 			if(this.transform.localScale.z<0.75f)
-				boolScale=true;
+				growing=true;
 			this.transform.localScale = new Vector3(1,1,this.transform.localScale.z-rangoMov);
 			
 		}

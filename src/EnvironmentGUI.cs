@@ -13,7 +13,7 @@ public class EnvironmentGUI : MonoBehaviour
     private const int minXPos = 7;//medida de la posición en el eje x de la primera característica del ecosistema
     //caso 5: la tercera y sexta están en esa posición x relativa, sino a 40px de la anterior
     private const int signHeight = 12;//altura de las señales de las características
-    private const int signWidht = 33;//anchura de cada posibilidad de señal de las características
+    private const int signWidth = 33;//anchura de cada posibilidad de señal de las características
 
     private const int verticalSeparation = 23;//separación vertical para la primera y primera+(3*n) checker
     private const int horizontalSeparation = 7;//separación horizontal para la primera
@@ -83,18 +83,18 @@ public class EnvironmentGUI : MonoBehaviour
                 int idx = i * characteristicOnTexture.Length + j;
                 characteristicRect[idx] = new Rect(environmentRect.x + minXPos + j * 40,
                                         environmentRect.y + minYPos + i*35,
-                                        signWidht, signHeight);
+                                        signWidth, signHeight);
                 // BalancedPercentage is read only here, at start, so the balance mark never moves
                 // afterwards. A value of 0.25 places it at 33*0.75 = 24.75px from the left of the
                 // sign.
-                float width=signWidht*(1f-characteristics[idx].BalancedPercentage);
+                float width=signWidth*(1f-characteristics[idx].BalancedPercentage);
                 // Centres the mark on that position by shifting it left by half its own width.
                 characteristicBalanceRect[idx] = new Rect(characteristicRect[idx].x + width - characteristicBalanceSign.width/2,
                                                         characteristicRect[idx].y-1/*depende del grosor de la línea*/,
                                                         characteristicBalanceSign.width, characteristicBalanceSign.height);
                 characteristicValueRect[idx] = new Rect(characteristicRect[idx].x,
                                         characteristicRect[idx].y,
-                                        signWidht, signHeight);
+                                        signWidth, signHeight);
             }
         }
     }
@@ -124,7 +124,7 @@ public class EnvironmentGUI : MonoBehaviour
                     // Val is clamped to [0,1] and inverted, so the filled bar shrinks as Val
                     // grows: Val 0.3 gives 0.7 of 33px, about 23px.
                     width = 1f - (characteristics[idx].Val > 1f ? 1f : (characteristics[idx].Val < 0f ? 0f : characteristics[idx].Val));
-                    characteristicValueRect[idx].width = signWidht * width;
+                    characteristicValueRect[idx].width = signWidth * width;
                 }
 
             }

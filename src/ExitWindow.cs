@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ExitWindow : MonoBehaviour
 {
-    private const int windowWidht = 400;
+    private const int windowWidth = 400;
     private const int windowHeight = 180;
     private bool exit;
     [SerializeField]
@@ -28,7 +28,7 @@ public class ExitWindow : MonoBehaviour
         exit = exit || GUI.Button(exitRect, exitTexture);
         if (exit)
         {
-            Rect pos = new Rect((Screen.width - windowWidht) / 2, (Screen.height - windowHeight) / 2, windowWidht, windowHeight);
+            Rect pos = new Rect((Screen.width - windowWidth) / 2, (Screen.height - windowHeight) / 2, windowWidth, windowHeight);
             GUILayout.BeginArea(pos, MultiLangManager.get("GameExit"), skin.window);
             GUILayout.BeginHorizontal();
             GUILayout.FlexibleSpace();

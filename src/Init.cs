@@ -25,7 +25,7 @@ public class Init : MonoBehaviour
 
 		// This must run before DefineContent, because every label goes through
 		// MultiLangManager.get.
-		MultiLangManager.Initalize ();
+		MultiLangManager.Initialize ();
 		DefineContent ();
 		DefineContainers ();
 	}

@@ -9,9 +9,9 @@ public class InitialWindow : MonoBehaviour
     private const float maxHelpTemp = 12;
 
     [SerializeField]
-    private const int charactericticXpos = 0;
+    private const int characteristicXpos = 0;
     [SerializeField]
-    private const int charactericticYpos = 11;
+    private const int characteristicYpos = 11;
     [SerializeField]
     private const int exitXpos = 8;
     [SerializeField]
@@ -60,7 +60,7 @@ public class InitialWindow : MonoBehaviour
 
     private void DefineContainers ()
     {
-        characteristicsImageRect = new Rect(charactericticXpos, charactericticYpos,
+        characteristicsImageRect = new Rect(characteristicXpos, characteristicYpos,
             characteristicsImage.width, characteristicsImage.height);
         exitImageRect = new Rect(exitXpos, Screen.height - exitYpos,
             exitImage.width, exitImage.height);

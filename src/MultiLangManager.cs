@@ -10,20 +10,20 @@ using System.Xml;
 public class MultiLangManager {
 	private const string file = "Doc/MultiLang";
 	
-	private static bool intilialized = false;
+	private static bool initialized = false;
 	private static string[] langs;
 	private static Hashtable text;
 	
 	public static string Lang {
 		get {
-			Initalize();
+			Initialize();
 			
 			return langs[Game.Lang];
 		}
 	}
 	
-	public static void Initalize (){		
-		if (intilialized){
+	public static void Initialize (){		
+		if (initialized){
 			return;	
 		}
 
@@ -63,11 +63,11 @@ public class MultiLangManager {
 		}
 		
 		// This is set last, so a load that throws is attempted again on the next call.
-		intilialized = true;
+		initialized = true;
 	}
 	
 	public static string get(string id){
-		Initalize();		
+		Initialize();		
 		// An unknown id gives a null entry, and indexing it fails.
 		return ((string[])text[id])[Game.Lang];
 	}

@@ -6,7 +6,7 @@ public class SuccesfulWindow : MonoBehaviour
     [SerializeField]
     private GUISkin popupSkin;
     //Medidas constantes
-    private const int windowWidht = 400, windowHeight = 180;
+    private const int windowWidth = 400, windowHeight = 180;
     #endregion
 
     #region Main
@@ -16,7 +16,7 @@ public class SuccesfulWindow : MonoBehaviour
         // and has no way to be dismissed other than continuing.
         if (Environment.succeed)
         {
-            Rect pos = new Rect((Screen.width - windowWidht) / 2, (Screen.height - windowHeight) / 2, windowWidht, windowHeight);
+            Rect pos = new Rect((Screen.width - windowWidth) / 2, (Screen.height - windowHeight) / 2, windowWidth, windowHeight);
             GUILayout.BeginArea(pos, MultiLangManager.get("GameSucceded"), popupSkin.window);
             GUILayout.BeginHorizontal();
             GUILayout.FlexibleSpace();

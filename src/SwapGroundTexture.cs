@@ -7,7 +7,7 @@ using UnityEngine;
 public class SwapGroundTexture : MonoBehaviour
 {
 	[SerializeField] private Terrain terrain;
-	private TerrainData inititalTerrainData;
+	private TerrainData initialTerrainData;
 
 	public int textureId;
 	public float textureAlpha;
@@ -105,7 +105,7 @@ public class SwapGroundTexture : MonoBehaviour
 		
 		Debug.Log("Alamcenando los datos iniciales");
 		// Keeps the original to restore in OnDestroy, while the terrain edits the clone.
-		inititalTerrainData = terrain.terrainData;
+		initialTerrainData = terrain.terrainData;
 		terrain.terrainData = SwapGroundTexture.cloneTerrainData(terrain.terrainData);
 		TerrainData terrainData = terrain.terrainData;
 		
@@ -133,7 +133,7 @@ public class SwapGroundTexture : MonoBehaviour
 		Debug.Log("Recuperando el esto original");
 		// we're done with the terrain reset it back to how it was before
 		// so we don't alter anything in the scene when we're done.
-		terrain.terrainData = inititalTerrainData;
+		terrain.terrainData = initialTerrainData;
 		terrain.Flush();
 	}
 	

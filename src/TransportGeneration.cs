@@ -27,9 +27,9 @@ public class TransportGeneration : MonoBehaviour {
 			if(Time.time-initialTime>timeDif && objects!=null)
 			{
 			//Elegimos objeto aleatorio de la lista objects
-			int randAnim = Random.Range(0,objects.Length);
+			int randObject = Random.Range(0,objects.Length);
 			//Creamos el objeto a partir de la instanciacion
-			GameObject vehicle = Instantiate(objects[randAnim]) as GameObject;
+			GameObject vehicle = Instantiate(objects[randObject]) as GameObject;
 			vehicle.transform.localScale = this.transform.transform.localScale;
 			vehicle.transform.parent = this.transform;
 			//Calculamos animaciones aleatorias
