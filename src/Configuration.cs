@@ -207,7 +207,7 @@ public class Configuration : Section
             AudioListener.volume = Game.Volume * 0.1f;
             // Hands control back to Init; this screen is disabled first.
             this.enabled = false;
-            ((Behaviour)this.GetComponent("Init")).enabled = true;
+            this.GetComponent<Init>().enabled = true;
         }
         GUILayout.FlexibleSpace();
         GUILayout.EndHorizontal();

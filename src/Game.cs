@@ -15,7 +15,7 @@ public class Game {
 	/// Clamp01 turns any stored number into 0 or 1, and a missing key reads as 0, so windowed
 	/// starts off.
 	/// </summary>
-	public static bool windowed = Mathf.Clamp01(PlayerPrefs.GetInt("windowed"))==1 ? true : false;
+	public static bool windowed = Mathf.Clamp01(PlayerPrefs.GetInt("windowed"))==1;
 	/// <summary>
 	/// Volume defaults to 10 when nothing is stored yet.
 	/// </summary>

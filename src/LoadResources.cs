@@ -142,7 +142,7 @@ public class LoadResources : MonoBehaviour {
 				
 				// Each factor's cost share is 1 / the count of factors that stay active, e.g. 4
 				// active factors give 0.25.
-				coste.AddFactor(lFactor, (float)(1.0f/activeFactors));
+				coste.AddFactor(lFactor, 1.0f/activeFactors);
 				
 				foreach(XmlNode actionNode in xmlCoste.SelectNodes(ACTION)){
 					int n = int.Parse(actionNode.Attributes["n"].Value);
@@ -154,7 +154,7 @@ public class LoadResources : MonoBehaviour {
 
 				XmlNode xmlWelfare = factorNode.SelectSingleNode("Bienestar");
 				Bienestar welfare = GetComponentInChildren<Bienestar>();
-				welfare.AddFactor(lFactor,(float)(1.0f/activeFactors));
+				welfare.AddFactor(lFactor,1.0f/activeFactors);
 				foreach(XmlNode actionNode in xmlWelfare.SelectNodes(ACTION)){
 					int n = int.Parse(actionNode.Attributes["n"].Value);
 					float val = float.Parse(actionNode.Attributes["val"].Value, CultureInfo.InvariantCulture);
@@ -209,8 +209,7 @@ public class LoadResources : MonoBehaviour {
 		
 		foreach(XmlNode  balanceN in xmlCoste2.SelectNodes (BALANCE)){
 			int nLevel = int.Parse(balanceN.Attributes["level"].Value)-1;
-			float balance = float.Parse(balanceN.Attributes["balance"].Value, CultureInfo.InvariantCulture);
-			coste2._balance[nLevel] = balance;
+			coste2._balance[nLevel] = float.Parse(balanceN.Attributes["balance"].Value, CultureInfo.InvariantCulture);
 			coste2._min[nLevel] = float.Parse(balanceN.Attributes["min"].Value, CultureInfo.InvariantCulture);
 			coste2._max[nLevel] = float.Parse(balanceN.Attributes["max"].Value, CultureInfo.InvariantCulture);
 			
@@ -222,8 +221,7 @@ public class LoadResources : MonoBehaviour {
 		
 		foreach(XmlNode  balanceN in xmlWelfare2.SelectNodes (BALANCE)){
 			int nLevel = int.Parse(balanceN.Attributes["level"].Value)-1;
-			float balance = float.Parse(balanceN.Attributes["balance"].Value, CultureInfo.InvariantCulture);
-			welfare2._balance[nLevel] = balance;
+			welfare2._balance[nLevel] = float.Parse(balanceN.Attributes["balance"].Value, CultureInfo.InvariantCulture);
 			welfare2._min[nLevel] = float.Parse(balanceN.Attributes["min"].Value, CultureInfo.InvariantCulture);
 			welfare2._max[nLevel] = float.Parse(balanceN.Attributes["max"].Value, CultureInfo.InvariantCulture);
 		}

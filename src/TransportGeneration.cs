@@ -30,7 +30,7 @@ public class TransportGeneration : MonoBehaviour {
 			int randObject = Random.Range(0,objects.Length);
 			//Creamos el objeto a partir de la instanciacion
 			GameObject vehicle = Instantiate(objects[randObject]) as GameObject;
-			vehicle.transform.localScale = this.transform.transform.localScale;
+			vehicle.transform.localScale = this.transform.localScale;
 			vehicle.transform.parent = this.transform;
 			//Calculamos animaciones aleatorias
 			AnimationOptions(vehicle);
@@ -38,7 +38,7 @@ public class TransportGeneration : MonoBehaviour {
 			initialTime = Time.time;
 			// The next delay is uniform between generationPeriod and generationPeriod +
 			// periodVariation.
-			timeDif = (float)generationPeriod + Random.Range(0.0f,periodVariation);
+			timeDif = generationPeriod + Random.Range(0.0f,periodVariation);
 			}
 
 
