@@ -51,9 +51,9 @@ public class ActionsSummaryPanel : MonoBehaviour {
 //-------helper's method-----------------
 	void DefineContainers()	{	
 		// Leaves a 140 px column on each side, 2 px gaps, and the skin's scroll view overflow.
-		float areasSummaryWidth = Screen.width - 140 - 2 - (skin.scrollView.overflow.left + skin.scrollView.overflow.right) - 2 - 140;
-		float areasSummaryHeight = Screen.height + skin.scrollView.contentOffset.y - 60 - skin.scrollView.overflow.top - skin.scrollView.overflow.bottom;
-		summaryPanel = new Rect(140 + 2, -skin.scrollView.contentOffset.y + 30 + skin.scrollView.overflow.top, areasSummaryWidth, areasSummaryHeight);	
+		float areasSummaryWidth = Screen.width - GUIManager.border - GUIManager.horizontalMargin - (skin.scrollView.overflow.left + skin.scrollView.overflow.right) - GUIManager.horizontalMargin - GUIManager.border;
+		float areasSummaryHeight = Screen.height + skin.scrollView.contentOffset.y - 2 * GUIManager.verticalMargin - skin.scrollView.overflow.top - skin.scrollView.overflow.bottom;
+		summaryPanel = new Rect(GUIManager.border + GUIManager.horizontalMargin, -skin.scrollView.contentOffset.y + GUIManager.verticalMargin + skin.scrollView.overflow.top, areasSummaryWidth, areasSummaryHeight);	
 	}
 	
 

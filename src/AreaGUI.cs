@@ -71,7 +71,7 @@ public class AreaGUI: MonoBehaviour{
 		
 	void DefineContainers (){	
 		// Areas stack downwards with 30 px gaps, and Inverse moves them to the right edge.
-		areaRect = new Rect(GUIManager.Inverse ? Screen.width - areaTexture.width - 2 : 2, firstAreaYpos + pos * (30 + areaTexture.height), areaTexture.width, areaTexture.height);			
+		areaRect = new Rect(GUIManager.Inverse ? Screen.width - areaTexture.width - GUIManager.horizontalMargin : GUIManager.horizontalMargin, firstAreaYpos + pos * (GUIManager.verticalMargin + areaTexture.height), areaTexture.width, areaTexture.height);			
 		disableMaskRect = new Rect(GUIManager.Inverse ? Screen.width - disableTexture.width : 0, areaRect.y, disableTexture.width, areaRect.height);
 				
 				

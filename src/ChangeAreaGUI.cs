@@ -27,12 +27,12 @@ public class ChangeAreaGUI: MonoBehaviour{
 		spaceStyle.active.background = Resources.Load(spaceBarPath +  "Active") as Texture2D;
 		
 		
-		spaceRect = new Rect(GUIManager.Inverse ? Screen.width - 2 - spaceStyle.normal.background.width : 2,Screen.height - 60 - yPos, spaceStyle.active.background.width, spaceStyle.active.background.height);
+		spaceRect = new Rect(GUIManager.Inverse ? Screen.width - GUIManager.horizontalMargin - spaceStyle.normal.background.width : GUIManager.horizontalMargin,Screen.height - 60 - yPos, spaceStyle.active.background.width, spaceStyle.active.background.height);
 
 		// The arrow starts 30 px above its path and moves down 30 px per second. It restarts on
 		// reaching the button, which takes about one second.
 		initialArrowYpos = spaceRect.y - arrowTexture.height - displacementSpeed;
-		arrowRect = new Rect((GUIManager.Inverse ? Screen.width - 140 : 0) + (140 - arrowTexture.width)/2 , initialArrowYpos, arrowTexture.width, arrowTexture.height);
+		arrowRect = new Rect((GUIManager.Inverse ? Screen.width - GUIManager.border : 0) + (GUIManager.border - arrowTexture.width)/2 , initialArrowYpos, arrowTexture.width, arrowTexture.height);
 	}
 	
 	void Update (){

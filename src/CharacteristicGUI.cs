@@ -41,7 +41,7 @@ public class CharacteristicGUI : MonoBehaviour {
 	
 	void DefineContainers (){
 		// Panels sit on the side opposite the areas, and Inverse swaps both.
-		panelRect = new Rect(GUIManager.Inverse ? 2 : Screen.width - characteristicTexture.width - 2, 30 + pos * (characteristicTexture.height + 30), 
+		panelRect = new Rect(GUIManager.Inverse ? GUIManager.horizontalMargin : Screen.width - characteristicTexture.width - GUIManager.horizontalMargin, GUIManager.verticalMargin + pos * (characteristicTexture.height + GUIManager.verticalMargin), 
 						characteristicTexture.width, characteristicTexture.height);
 						
 		checkerRect = new Rect(panelRect.x + (panelRect.width - tick.width)/2, panelRect.y + checkerYpos, tick.width, tick.height);	

@@ -69,12 +69,12 @@ public class Configuration : Section
     }
     protected override void DefineBodyContainers()
     {
-        windowRect = new Rect((Screen.width - windowWidth) / 2, top+10, windowWidth, windowHeight);
+        windowRect = new Rect((Screen.width - windowWidth) / 2, top+MenuGUI.verticalMargin, windowWidth, windowHeight);
     }
 
 	protected override void UpdateBodyContainers(){
 		windowRect.x=(Screen.width-windowWidth)/2;
-		windowRect.y=top+10;
+		windowRect.y=top+MenuGUI.verticalMargin;
 	}
 	
 	protected override void DrawBody()

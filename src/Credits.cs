@@ -63,7 +63,7 @@ public class Credits : MonoBehaviour
 		// Centers the window and the Back button together, with a 10 px gap between them. For
 		// example, with a screen height of 768 and a button height of 50: (768 - 480 - 10 - 50) /
 		// 2 = 114.
-		windowRect = new Rect ((Screen.width - windowWidth) / 2, (Screen.height - windowHeight - 10 - MenuGUI.buttonHeight) / 2, windowWidth, windowHeight);
+		windowRect = new Rect ((Screen.width - windowWidth) / 2, (Screen.height - windowHeight - MenuGUI.verticalMargin - MenuGUI.buttonHeight) / 2, windowWidth, windowHeight);
 		
 		// ypos adds up the image heights, so when the loop ends it is the total content height.
 		float ypos = 0.0f;
@@ -76,7 +76,7 @@ public class Credits : MonoBehaviour
 		creditContentRect = new Rect (windowRect.x, 0, windowRect.width, ypos);
 		creditContainerRect = new Rect (windowRect.x, windowRect.y + windowSkin.window.padding.top, creditContentRect.width, windowRect.height - windowSkin.window.padding.top - windowSkin.window.padding.bottom);
 		
-		actionRect = new Rect ((Screen.width - MenuGUI.buttonWidth) / 2, windowRect.yMax + 10, MenuGUI.buttonWidth, MenuGUI.buttonHeight);
+		actionRect = new Rect ((Screen.width - MenuGUI.buttonWidth) / 2, windowRect.yMax + MenuGUI.verticalMargin, MenuGUI.buttonWidth, MenuGUI.buttonHeight);
 	}
 	
 	protected virtual void UpdateContainers ()
@@ -84,7 +84,7 @@ public class Credits : MonoBehaviour
 		// Only positions are updated here. Sizes come from DefineContainers, which OnEnable calls
 		// again.
 		windowRect.x = (Screen.width - windowWidth) / 2;
-		windowRect.y = (Screen.height - windowHeight - 10 - MenuGUI.buttonHeight) / 2;
+		windowRect.y = (Screen.height - windowHeight - MenuGUI.verticalMargin - MenuGUI.buttonHeight) / 2;
 		
 		for (int i = 0; i < creditsTextRect.Length; ++i) {
 			creditsTextRect [i].x = (Screen.width - creditsText [i].width) / 2;
@@ -95,7 +95,7 @@ public class Credits : MonoBehaviour
 		creditContainerRect.y = windowRect.y + windowSkin.window.padding.top;
 			
 		actionRect.x = (Screen.width - MenuGUI.buttonWidth) / 2;
-		actionRect.y = windowRect.yMax + 10;
+		actionRect.y = windowRect.yMax + MenuGUI.verticalMargin;
 	}
 
 	void OnGUI ()

@@ -52,7 +52,7 @@ public class EnvironmentGUI : MonoBehaviour
     {
         // When Inverse is set the panel sits 2px from the left edge, otherwise 2px from the right
         // edge; Screen.width is read once here, so a later resize leaves it in place.
-        environmentRect = new Rect((GUIManager.Inverse ? 2 : Screen.width - environmentTexture.width - 2),
+        environmentRect = new Rect((GUIManager.Inverse ? GUIManager.horizontalMargin : Screen.width - environmentTexture.width - GUIManager.horizontalMargin),
                                     yPos,
                                     environmentTexture.width,
                                     environmentTexture.height);

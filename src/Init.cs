@@ -82,31 +82,31 @@ public class Init : MonoBehaviour
 		
 		// Height of the option block. For example, 4 buttons of 50 px plus 3 gaps of 10 px = 230.
 		// The block is centered above MenuGUI.bottom, in the left quarter of the screen.
-		float height = optionsText.Length * MenuGUI.buttonHeight + (optionsText.Length - 1) * 10;
+		float height = optionsText.Length * MenuGUI.buttonHeight + (optionsText.Length - 1) * MenuGUI.verticalMargin;
 		float ypos = (MenuGUI.bottom - height) / 2;
 		float xpos = (Screen.width / 4) - (MenuGUI.buttonWidth / 2);
 		
 		for (int i = 0; i < optionsText.Length; ++i) {
-			optionsRect [i] = new Rect (xpos, ypos + i * (MenuGUI.buttonHeight + 10), MenuGUI.buttonWidth, MenuGUI.buttonHeight);
+			optionsRect [i] = new Rect (xpos, ypos + i * (MenuGUI.buttonHeight + MenuGUI.verticalMargin), MenuGUI.buttonWidth, MenuGUI.buttonHeight);
 		}
 		// Exit sits 10 px below the last option. Both option lists are non-empty, so the index is
 		// valid.
-		exitRect = new Rect (xpos, optionsRect [optionsRect.Length - 1].yMax + 10, MenuGUI.buttonWidth, MenuGUI.buttonHeight);
+		exitRect = new Rect (xpos, optionsRect [optionsRect.Length - 1].yMax + MenuGUI.verticalMargin, MenuGUI.buttonWidth, MenuGUI.buttonHeight);
 	}
 	
 	void UpdateContainers ()
 	{
 		
-		float height = optionsText.Length * MenuGUI.buttonHeight + (optionsText.Length - 1) * 10;
+		float height = optionsText.Length * MenuGUI.buttonHeight + (optionsText.Length - 1) * MenuGUI.verticalMargin;
 		float ypos = (MenuGUI.bottom - height) / 2;
 		float xpos = (Screen.width / 4) - (MenuGUI.buttonWidth / 2);
 		
 		for (int i = 0; i < optionsText.Length; ++i) {
 			optionsRect [i].x = xpos;
-			optionsRect [i].y = ypos + i * (MenuGUI.buttonHeight + 10);
+			optionsRect [i].y = ypos + i * (MenuGUI.buttonHeight + MenuGUI.verticalMargin);
 		}
 		exitRect.x = xpos;
-		exitRect.y = optionsRect [optionsRect.Length - 1].yMax + 10;
+		exitRect.y = optionsRect [optionsRect.Length - 1].yMax + MenuGUI.verticalMargin;
 	}
 	
 	void OnGUI ()

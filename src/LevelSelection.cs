@@ -31,7 +31,7 @@ public class LevelSelection : Section
 		availableCamera = VideoCapture.Device != -1;
 		compatibleMode = availableCamera && VideoCapture.Mode != -1;
 		
-		levelText = new string [4];
+		levelText = new string [Game.NumLevels];
 		for (int i = 0; i < levelText.Length; ++i) {
 			levelText [i] = MultiLangManager.get ("Level") + " " + (i + 1);
 		}
@@ -43,11 +43,11 @@ public class LevelSelection : Section
 	
 	protected override void DefineBodyContainers ()
 	{
-		levelButtons = new Rect [4];
+		levelButtons = new Rect [Game.NumLevels];
 		for (int i = 0; i < levelButtons.Length; ++i) {
 			// Button i is placed at top + 10 + i * (h + 10). With h = 50, level 4 sits at top +
 			// 190.
-			levelButtons [i] = new Rect ((Screen.width - MenuGUI.buttonWidth) / 2, top + 10 + i * (10 + MenuGUI.buttonHeight), MenuGUI.buttonWidth, MenuGUI.buttonHeight);
+			levelButtons [i] = new Rect ((Screen.width - MenuGUI.buttonWidth) / 2, top + MenuGUI.verticalMargin + i * (MenuGUI.verticalMargin + MenuGUI.buttonHeight), MenuGUI.buttonWidth, MenuGUI.buttonHeight);
 		}
 		windowRect = new Rect ((Screen.width - windowWidth) / 2, (Screen.height - windowHeight) / 2, windowWidth, windowHeight);
 	}
@@ -56,7 +56,7 @@ public class LevelSelection : Section
 	{
 		for (int i = 0; i < levelButtons.Length; ++i) {
 			levelButtons [i].x = (Screen.width - MenuGUI.buttonWidth) / 2;
-			levelButtons [i].y = top + 10 + i * (10 + MenuGUI.buttonHeight);
+			levelButtons [i].y = top + MenuGUI.verticalMargin + i * (MenuGUI.verticalMargin + MenuGUI.buttonHeight);
 		}
 		windowRect.x = (Screen.width - windowWidth) / 2;
 		windowRect.y = (Screen.height - windowHeight) / 2;

@@ -81,38 +81,38 @@ public class Manual : MonoBehaviour
 		float windowW = videoWidth + popupSkin.window.padding.left + popupSkin.window.padding.right;
 		// The window is tall enough for the video, the skin padding, and the inner Previous/Next
 		// row (10 + buttonHeight). The action button sits below the window.
-		float windowH = videoHeight + popupSkin.window.padding.top + popupSkin.window.padding.bottom + 10 + MenuGUI.buttonHeight;
+		float windowH = videoHeight + popupSkin.window.padding.top + popupSkin.window.padding.bottom + MenuGUI.verticalMargin + MenuGUI.buttonHeight;
 		
-		windowRect = new Rect ((Screen.width - windowW) / 2, (Screen.height - windowH - 10 - MenuGUI.buttonHeight) / 2, windowW, windowH);
+		windowRect = new Rect ((Screen.width - windowW) / 2, (Screen.height - windowH - MenuGUI.verticalMargin - MenuGUI.buttonHeight) / 2, windowW, windowH);
 
 		manualRect = new Rect ((Screen.width - videoWidth) / 2, windowRect.y + popupSkin.window.padding.top, videoWidth, videoHeight);
 
 		// Previous and Next sit 15 px either side of the screen center, leaving a 30 px gap
 		// between them.
-		previousRect = new Rect (Screen.width / 2 - 15 - MenuGUI.buttonWidth, manualRect.yMax + 10, MenuGUI.buttonWidth, MenuGUI.buttonHeight);
+		previousRect = new Rect (Screen.width / 2 - MenuGUI.horizontalMargin - MenuGUI.buttonWidth, manualRect.yMax + MenuGUI.verticalMargin, MenuGUI.buttonWidth, MenuGUI.buttonHeight);
 
-		nextRect = new Rect (Screen.width / 2 + 15, manualRect.yMax + 10, MenuGUI.buttonWidth, MenuGUI.buttonHeight);
+		nextRect = new Rect (Screen.width / 2 + MenuGUI.horizontalMargin, manualRect.yMax + MenuGUI.verticalMargin, MenuGUI.buttonWidth, MenuGUI.buttonHeight);
 
-		actionRect = new Rect ((Screen.width - MenuGUI.buttonWidth) / 2, windowRect.yMax + 10, MenuGUI.buttonWidth, MenuGUI.buttonHeight);
+		actionRect = new Rect ((Screen.width - MenuGUI.buttonWidth) / 2, windowRect.yMax + MenuGUI.verticalMargin, MenuGUI.buttonWidth, MenuGUI.buttonHeight);
 	}
 	
 	protected virtual void UpdateContainers ()
 	{		
 		// Reuses the stored window size instead of recomputing it from the padding.
 		windowRect.x = (Screen.width - windowRect.width) / 2;
-		windowRect.y = (Screen.height - windowRect.height - 10 - MenuGUI.buttonHeight) / 2;
+		windowRect.y = (Screen.height - windowRect.height - MenuGUI.verticalMargin - MenuGUI.buttonHeight) / 2;
 		
 		manualRect.x = (Screen.width - manualRect.width) / 2;
 		manualRect.y = windowRect.y + popupSkin.window.padding.top;
 
-		previousRect.x = Screen.width / 2 - 15 - MenuGUI.buttonWidth;
-		previousRect.y = manualRect.yMax + 10;
+		previousRect.x = Screen.width / 2 - MenuGUI.horizontalMargin - MenuGUI.buttonWidth;
+		previousRect.y = manualRect.yMax + MenuGUI.verticalMargin;
 		
-		nextRect.x = Screen.width / 2 + 15;
-		nextRect.y = manualRect.yMax + 10;
+		nextRect.x = Screen.width / 2 + MenuGUI.horizontalMargin;
+		nextRect.y = manualRect.yMax + MenuGUI.verticalMargin;
 		
 		actionRect.x = (Screen.width - MenuGUI.buttonWidth) / 2;
-		actionRect.y = windowRect.yMax + 10;
+		actionRect.y = windowRect.yMax + MenuGUI.verticalMargin;
 	}
 
 	void OnGUI ()

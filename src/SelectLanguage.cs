@@ -33,7 +33,7 @@ public class SelectLanguage : MonoBehaviour {
 		for(int i=0;i<flagRect.Length;i++)
 		{
 			// Flags run right to left from the screen edge, all sized like the first texture.
-			flagRect[i] = new Rect(Screen.width-(i+1)*(15+flagTexture[0].width),10,flagTexture[0].width,flagTexture[0].height);
+			flagRect[i] = new Rect(Screen.width-(i+1)*(MenuGUI.horizontalMargin+flagTexture[0].width),MenuGUI.verticalMargin,flagTexture[0].width,flagTexture[0].height);
 		}
 	}
 

@@ -53,7 +53,7 @@ public class Stadistics : Section
 		GUILayout.EndHorizontal();
 
 		// Only the first four high scores appear; missing rows show ---.
-		for(int r=0;r<4;r++)
+		for(int r=0;r<Game.NumLevels;r++)
 		{
 			GUILayout.BeginHorizontal();
 			{
@@ -106,8 +106,8 @@ public class StadisticsGame : Stadistics{
 		
 		// The base has already set actionText to Back, so this label replaces it.
 		actionText = MultiLangManager.get("Main Menu");
-		// A next level exists only below 3; its text, rectangle and button are used only then.
-		if (Game.levelSelected < 3)
+		// A next level exists only below MaxLevel; its text, rectangle and button are used only then.
+		if (Game.levelSelected < Game.MaxLevel)
 		{
 			nextLevel = MultiLangManager.get("Next Level");
 		}
@@ -125,7 +125,7 @@ public class StadisticsGame : Stadistics{
 
 		highscoreRect.y = currentScoreRect.yMax;
 
-		if (Game.levelSelected < 3)
+		if (Game.levelSelected < Game.MaxLevel)
 		{
 			// Back and next buttons sit 15 pixels either side of the screen centre.
 			buttonRect.x = (Screen.width/2)-buttonRect.width-15;
@@ -140,7 +140,7 @@ public class StadisticsGame : Stadistics{
 		float width = header.Length*(stadisticsSkin.label.margin.left+stadisticsSkin.label.fixedWidth+stadisticsSkin.label.margin.right);
 		currentScoreRect.x = (Screen.width-width)/2;
 
-		if (Game.levelSelected < 3)
+		if (Game.levelSelected < Game.MaxLevel)
 		{
 			buttonRect.x = (Screen.width/2)-buttonRect.width-15;
 			nextLevelRect.x = (Screen.width/2+15);
@@ -184,7 +184,7 @@ public class StadisticsGame : Stadistics{
 		// Draws the high score table below the current score.
 		base.DrawBody();
 
-		if (Game.levelSelected < 3 && GUI.Button(nextLevelRect,nextLevel,MenuGUI.Skin.button))
+		if (Game.levelSelected < Game.MaxLevel && GUI.Button(nextLevelRect,nextLevel,MenuGUI.Skin.button))
 		{
 			audio.PlayOneShot(MenuGUI.beep);
 			// The level is advanced before LoadLevel is enabled.

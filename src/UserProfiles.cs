@@ -51,21 +51,21 @@ public class UserProfiles : Section {
 		// Three margins plus button and delete widths: button 200 and delete 40 give 285, plus 16
 		// for the scrollbar.
 		float scrollWidth = horizontalMargin+MenuGUI.buttonWidth+horizontalMargin+deleteStyle.fixedWidth+horizontalMargin;
-		scrollViewRect = new Rect((Screen.width-MenuGUI.buttonWidth-30)/2,newUserRect.yMax+10,scrollWidth+scrollBarWidth,height-MenuGUI.buttonHeight-20);
+		scrollViewRect = new Rect((Screen.width-MenuGUI.buttonWidth-30)/2,newUserRect.yMax+MenuGUI.verticalMargin,scrollWidth+scrollBarWidth,height-MenuGUI.buttonHeight-20);
 		
 		userButtons = new Rect[Game.Users.Count];
 		deleteButtons = new Rect[Game.Users.Count];
 
 		// Rows start 10 down and step by button height plus 10; three rows of height 50 end at
 		// 190, the scrollable height.
-		float buttonTop = 10;
+		float buttonTop = MenuGUI.verticalMargin;
 		for(int i=0;i<userButtons.Length;i++)
 		{
 			userButtons[i] = new Rect(horizontalMargin,buttonTop,MenuGUI.buttonWidth,MenuGUI.buttonHeight);
 			// Centres the delete button vertically on its user button.
 			deleteButtons[i] = new Rect(userButtons[i].xMax+horizontalMargin,
 			                            buttonTop+(MenuGUI.buttonHeight-deleteStyle.fixedHeight)/2,deleteStyle.fixedWidth,deleteStyle.fixedHeight);
-			buttonTop += MenuGUI.buttonHeight+10;
+			buttonTop += MenuGUI.buttonHeight+MenuGUI.verticalMargin;
 		}
 
 		viewRect = new Rect(0,0,scrollWidth,buttonTop);
